@@ -39,15 +39,15 @@ namespace ResetPath
 
         private static void SetEnvironmentPath(string NewFolderForPath)
         {
-            string arrOldValue = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\System\CurrentControlSet\Control\Session Manager\Environment", "Path", true);
+            string arrOldValue = (string)Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Session Manager\Environment").GetValue("Path", true, RegistryValueOptions.DoNotExpandEnvironmentNames);
             string strNeedle = NewFolderForPath;
-            int intPos = arrOldValue.IndexOf(strNeedle, 0);
+            int intPos = Array.IndexOf(arrOldValue.Split(';'), strNeedle);
 
             if (intPos == -1) // kan gebruikt worden
             {
                 arrOldValue = arrOldValue + ";" + NewFolderForPath;
 
-                Registry.SetValue(@"HKEY_LOCAL_MACHINE\System\CurrentControlSet\Control\Session Manager\Environment", "Path", arrOldValue);
+                Registry.SetValue(@"HKEY_LOCAL_MACHINE\System\CurrentControlSet\Control\Session Manager\Environment", "Path", arrOldValue, RegistryValueKind.ExpandString);
 
                 IntPtr HWND_BROADCAST = (IntPtr)0xFFFF;
                 const uint WM_SETTINGCHANGE = 0x1A;

@@ -12,7 +12,8 @@ namespace ResetPath.Tests
         public ProgramTests()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "ResetPath.Tests"));
-            Registry.SetValue(Key, "Path", @"C:\Windows");
+            Environment.SetEnvironmentVariable("SystemRoot", @"C:\Windows");
+            Registry.SetValue(Key, "Path", "%SystemRoot%", RegistryValueKind.ExpandString);
         }
 
         static string Run(params string[] args)
@@ -33,10 +34,11 @@ namespace ResetPath.Tests
         [Fact]
         public void FolderIsAppendedOnce()
         {
+            Assert.Equal(@"C:\Tools2", Run(@"C:\Tools2"));
             Assert.Equal(@"C:\Tools", Run(@"C:\Tools"));
-            Assert.Equal(@"D:\Bin", Run(@"D:\Bin"));
             Assert.Equal(@"C:\Tools", Run(@"C:\Tools"));
-            Assert.Equal(@"C:\Windows;C:\Tools;D:\Bin", Registry.GetValue(Key, "Path", null));
+            Assert.Equal(@"C:\Windows;C:\Tools2;C:\Tools", Registry.GetValue(Key, "Path", null));
+            Assert.Equal(@"%SystemRoot%;C:\Tools2;C:\Tools", Registry.LocalMachine.OpenSubKey(Key.Substring(19)).GetValue("Path", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
         }
     }
 }
