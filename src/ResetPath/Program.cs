@@ -40,8 +40,7 @@ namespace ResetPath
         private static void SetEnvironmentPath(string NewFolderForPath)
         {
             string arrOldValue = (string)Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Session Manager\Environment").GetValue("Path", true, RegistryValueOptions.DoNotExpandEnvironmentNames);
-            string strNeedle = NewFolderForPath;
-            int intPos = Array.IndexOf(arrOldValue.Split(';'), strNeedle);
+            int intPos = Array.IndexOf(arrOldValue.Split(';'), NewFolderForPath);
 
             if (intPos == -1) // kan gebruikt worden
             {
