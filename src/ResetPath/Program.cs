@@ -39,14 +39,14 @@ namespace ResetPath
 
         private static void SetEnvironmentPath(string NewFolderForPath)
         {
-            string arrOldValue = (string)Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Session Manager\Environment").GetValue("Path", true, RegistryValueOptions.DoNotExpandEnvironmentNames);
-            int intPos = Array.IndexOf(arrOldValue.Split(';'), NewFolderForPath);
+            string strOldValue = (string)Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Session Manager\Environment").GetValue("Path", true, RegistryValueOptions.DoNotExpandEnvironmentNames);
+            int intPos = Array.IndexOf(strOldValue.Split(';'), NewFolderForPath);
 
             if (intPos == -1) // kan gebruikt worden
             {
-                arrOldValue = arrOldValue + ";" + NewFolderForPath;
+                strOldValue = strOldValue + ";" + NewFolderForPath;
 
-                Registry.SetValue(@"HKEY_LOCAL_MACHINE\System\CurrentControlSet\Control\Session Manager\Environment", "Path", arrOldValue, RegistryValueKind.ExpandString);
+                Registry.SetValue(@"HKEY_LOCAL_MACHINE\System\CurrentControlSet\Control\Session Manager\Environment", "Path", strOldValue, RegistryValueKind.ExpandString);
 
                 IntPtr HWND_BROADCAST = (IntPtr)0xFFFF;
                 const uint WM_SETTINGCHANGE = 0x1A;
